@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 using DG.Tweening;
 using UnityEngine.Purchasing;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Owns the save data for one play session: money and the upgrade tables come from SQLite, upgrade

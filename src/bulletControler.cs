@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.SocialPlatforms.GameCenter;
 using Object = System.Object;
 using Debug = UnityEngine.Debug;
 using Random = UnityEngine.Random;
