@@ -168,3 +168,35 @@ public static class GPGSIds
     public const string achievement_8000 = "YOUR_ACHIEVEMENT_8000_ID";
     public const string achievement_5000 = "YOUR_ACHIEVEMENT_5000_ID";
 }
+
+/// <summary>
+/// Signs the player in to Google Play Games on Start, and reports money and achievements to it
+/// through Unity's Social API.
+/// </summary>
+public class PlayGamesScript : MonoBehaviour
+{
+    void Start()
+    {
+        Social.localUser.Authenticate(success => { });
+    }
+
+    public static void AddScoreToLeaderboard(string leaderboardId, long score)
+    {
+        Social.ReportScore(score, leaderboardId, success => { });
+    }
+
+    public static void UnlockAchievement(string id)
+    {
+        Social.ReportProgress(id, 100, success => { });
+    }
+
+    public static void ShowAchievementsUI()
+    {
+        Social.ShowAchievementsUI();
+    }
+
+    public static void ShowLeaderboardsUI()
+    {
+        Social.ShowLeaderboardUI();
+    }
+}
