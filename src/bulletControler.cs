@@ -116,20 +116,19 @@ public class bulletControler : MonoBehaviour
             firstShootDone = true;
         }
         
-        // Once the rounded height passes the upgraded length, the run ends; since this runs every
-        // frame, GameOver may be called again on later frames.
+        // Once the rounded height passes the upgraded length, the run ends, once.
         distance = Mathf.Round(transform.position.y);
-        if (distance > gm.qurrentLength)
+        if (distance > gm.qurrentLength && gameIsRunning)
         {
+            gameIsRunning = false;
             gm.GameOver();
         }
     }
 
     private void OnCollisionEnter2D(Collision2D collision) {
-        // && binds tighter than ||, so gameIsRunning is checked only for "b7bonus"; the other bird
-        // tags score even when no run is active.
-        if (collision.gameObject.tag == "b1" || collision.gameObject.tag == "b2" || collision.gameObject.tag == "b3" || collision.gameObject.tag == "b4" ||
-            collision.gameObject.tag == "b5" || collision.gameObject.tag == "b6"  || collision.gameObject.tag == "b7bonus" && gameIsRunning)
+        // Birds score only while a run is active.
+        if ((collision.gameObject.tag == "b1" || collision.gameObject.tag == "b2" || collision.gameObject.tag == "b3" || collision.gameObject.tag == "b4" ||
+            collision.gameObject.tag == "b5" || collision.gameObject.tag == "b6"  || collision.gameObject.tag == "b7bonus") && gameIsRunning)
         {
             if (collision.gameObject.tag == "b7bonus")
             {
