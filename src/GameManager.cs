@@ -745,8 +745,10 @@ public class GameManager : MonoBehaviour
        
     }
 
+    // The remove-ads purchase calls this once it completes. GameOver then shows no interstitial.
     public void RemoveAds()
     {
+        PlayerPrefs.SetString("ads", "false");
     }
     public void OnSettingsBtnClick()
     {
