@@ -48,8 +48,8 @@ public static class Program
                 Input.touches = new Touch[0];
                 break;
             case "drag":
-                var shot = UnityEngine.Object.FindObjectOfType<bulletControler>().transform.position;
-                Engine.MouseDrag(shot, new Vector3(Number(words[1]), shot.y, 0));
+                var shot = UnityEngine.Object.FindObjectOfType<bulletControler>().transform;
+                Engine.MouseDrag(shot.gameObject, new Vector3(Number(words[1]), shot.position.y, 0));
                 Engine.Step(GameScene.FrameTime);
                 break;
             case "wait":
@@ -74,7 +74,7 @@ public static class Program
         var open = new List<string>();
         foreach (var panel in new[] { gm.gameOverpanel, gm.OfflineEarningpanel, gm.UiPanel, gm.loadingScreenObj })
             if (panel.activeSelf) open.Add(panel.name);
-        Console.WriteLine($"  kills {GameObject.Find("killedBirdCountTxt").GetComponent<Text>().text} | height {gm.bController.distance} | open: {string.Join(", ", open)}");
+        Console.WriteLine($"  kills {GameObject.Find("killedBirdCountTxt").GetComponent<Text>().text} | shot at x {gm.bController.transform.position.x}, height {gm.bController.distance} | open: {string.Join(", ", open)}");
         if (gm.gameOverpanel.activeSelf) Console.WriteLine($"  game over: {gm.txt.text} {gm.gameOverMoneyTxt.text}");
         if (gm.OfflineEarningpanel.activeSelf) Console.WriteLine($"  offline earning: {gm.offlineEarningMoneyTxt.text}");
     }
