@@ -44,6 +44,21 @@ public static class GameScene
         SceneManager.LoadScene(1);
     }
 
+    /// <summary>A touch that begins at a screen point, for one frame.</summary>
+    public static void Touch(float x, float y)
+    {
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) } };
+        Engine.Step(FrameTime);
+        Input.touches = new Touch[0];
+    }
+
+    /// <summary>Presses on the shot and drags it sideways to x.</summary>
+    public static void Drag(float x)
+    {
+        var shot = UnityEngine.Object.FindObjectOfType<bulletControler>().transform;
+        Engine.MouseDrag(shot.gameObject, new Vector3(x, shot.position.y, 0));
+    }
+
     /// <summary>Presses a button; false when it is not on screen.</summary>
     public static bool Press(string name)
     {

@@ -43,13 +43,10 @@ public static class Program
         switch (words[0])
         {
             case "touch":
-                Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(Number(words[1]), Number(words[2])) } };
-                Engine.Step(GameScene.FrameTime);
-                Input.touches = new Touch[0];
+                GameScene.Touch(Number(words[1]), Number(words[2]));
                 break;
             case "drag":
-                var shot = UnityEngine.Object.FindObjectOfType<bulletControler>().transform;
-                Engine.MouseDrag(shot.gameObject, new Vector3(Number(words[1]), shot.position.y, 0));
+                GameScene.Drag(Number(words[1]));
                 Engine.Step(GameScene.FrameTime);
                 break;
             case "wait":

@@ -53,13 +53,6 @@ public sealed class Game : IDisposable
         for (float t = 0; t < seconds && until?.Invoke() != true; t += GameScene.FrameTime) Engine.Step(GameScene.FrameTime);
     }
 
-    public void Touch(float x, float y)
-    {
-        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) } };
-        Frames(GameScene.FrameTime);
-        Input.touches = new Touch[0];
-    }
-
     public void Press(string button)
     {
         Assert.True(GameScene.Press(button), button + " is not on screen");
@@ -70,7 +63,7 @@ public sealed class Game : IDisposable
     public void Launch()
     {
         foreach (var bird in Birds) bird.SetActive(false);
-        Touch(1, 1);
+        GameScene.Touch(1, 1);
     }
 
     public void RunOut()
@@ -97,10 +90,9 @@ public sealed class Game : IDisposable
     /// <summary>Drags the shot under the bird every frame, as a player aims.</summary>
     public void Aim(GameObject bird, float seconds)
     {
-        var shot = Shot.transform;
         Frames(seconds, () =>
         {
-            Engine.MouseDrag(shot.gameObject, new Vector3(bird.transform.position.x, shot.position.y, 0));
+            GameScene.Drag(bird.transform.position.x);
             return !bird.activeSelf;
         });
     }

@@ -29,7 +29,7 @@ public class JobTests : IDisposable
     public void A_touch_on_the_touch_area_launches_the_shot_and_a_drag_moves_it_within_the_sides()
     {
         game.Start();
-        game.Touch(1, 1);
+        GameScene.Touch(1, 1);
         var gm = game.GM;
         Assert.True(game.Shot.gameIsRunning);
         Assert.False(gm.moneyTxt.gameObject.activeSelf);
@@ -39,7 +39,7 @@ public class JobTests : IDisposable
         var y = game.Shot.transform.position.y;
         game.Frames(0.25f);
         Assert.Equal(y + 0.25f * game.Shot.throwForce, game.Shot.transform.position.y, 2);
-        Engine.MouseDrag(game.Shot.gameObject, new Vector3(5, 3, 0));
+        GameScene.Drag(5);
         Assert.Equal(2.7f, game.Shot.transform.position.x);
     }
 

@@ -131,17 +131,17 @@ public class RuleTests : IDisposable
     public void A_touch_off_the_touch_area_or_with_a_panel_open_does_not_launch()
     {
         game.Start();
-        game.Touch(5, 10);
+        GameScene.Touch(5, 10);
         Assert.False(game.Shot.gameIsRunning);
 
         game.RunOut();
-        game.Touch(1, 1);
+        GameScene.Touch(1, 1);
         Assert.False(game.Shot.gameIsRunning);
 
         game.Sql("UPDATE Time SET LastVisit = @value", JobTests.MinutesAgo(120));
         PlayerPrefs.SetInt("offlineEarnLvl", 2);
         game.Start();
-        game.Touch(1, 1);
+        GameScene.Touch(1, 1);
         Assert.False(game.Shot.gameIsRunning);
         Assert.Single(game.Log.Split('\n'), line => line.EndsWith("shoot animation"));
     }

@@ -42,12 +42,6 @@ namespace UnityEngine
 
     public class LocalUser
     {
-        public bool authenticated { get; private set; }
-
-        public void Authenticate(Action<bool> callback)
-        {
-            authenticated = true;
-            callback(true);
-        }
+        public void Authenticate(Action<bool> callback) => callback(true);
     }
 }
