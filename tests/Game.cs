@@ -97,6 +97,18 @@ public sealed class Game : IDisposable
         });
     }
 
+    /// <summary>How many of 100 game overs show an interstitial; about one in five while ads are on.</summary>
+    public int Interstitials()
+    {
+        var before = Log.Length;
+        for (int i = 0; i < 100; i++) GM.GameOver();
+        return Log.Substring(before).Split('\n').Count(line => line.StartsWith("ad video"));
+    }
+
+    /// <summary>A last visit that many whole minutes ago, as SetVizitTIme writes it.</summary>
+    public static string MinutesAgo(double minutes) =>
+        DateTime.Now.AddMinutes(-minutes - 0.5).ToString(new System.Globalization.CultureInfo("en-US"));
+
     public object Sql(string sql, object value = null)
     {
         using var connection = new SqliteConnection("URI=file:" + Path.Combine(folder, "db.db"));

@@ -95,7 +95,7 @@ public class JobTests : IDisposable
     [Fact]
     public void Offline_earnings_show_tier_amount_times_minutes_and_collect_adds_them()
     {
-        game.Sql("UPDATE Time SET LastVisit = @value", MinutesAgo(120));
+        game.Sql("UPDATE Time SET LastVisit = @value", Game.MinutesAgo(120));
         PlayerPrefs.SetInt("offlineEarnLvl", 3);
         game.Start();
         Assert.True(game.GM.OfflineEarningpanel.activeSelf);
@@ -145,7 +145,7 @@ public class JobTests : IDisposable
         Store.paid = true;
         game.Press("remove-ads");
         Assert.Equal("false", PlayerPrefs.GetString("ads", "true"));
-        Assert.Equal(0, Interstitials(game));
+        Assert.Equal(0, game.Interstitials());
     }
 
     [Fact]
@@ -155,7 +155,7 @@ public class JobTests : IDisposable
         game.Press("settings");
         game.Press("remove-ads");
         Assert.Contains("purchase of remove_ads failed", game.Log);
-        Assert.InRange(Interstitials(game), 1, 99);
+        Assert.InRange(game.Interstitials(), 1, 99);
     }
 
     [Fact]
@@ -170,15 +170,4 @@ public class JobTests : IDisposable
         Assert.Contains(GPGSIds.achievement_5000 + " 100%", game.Log);
         Assert.Contains(GPGSIds.leaderboard_money + " 5500", game.Log);
     }
-
-    /// <summary>How many of 100 game overs show an interstitial; about one in five while ads are on.</summary>
-    internal static int Interstitials(Game game)
-    {
-        var before = game.Log.Length;
-        for (int i = 0; i < 100; i++) game.GM.GameOver();
-        return game.Log.Substring(before).Split('\n').Count(line => line.StartsWith("ad video"));
-    }
-
-    internal static string MinutesAgo(double minutes) =>
-        DateTime.Now.AddMinutes(-minutes - 0.5).ToString(new System.Globalization.CultureInfo("en-US"));
 }

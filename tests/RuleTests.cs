@@ -119,7 +119,7 @@ public class RuleTests : IDisposable
     [InlineData(120, 1, null, 0)]
     public void Offline_earnings_need_over_60_and_under_10090_minutes_and_a_level_above_1(int minutes, int level, string button, int money)
     {
-        game.Sql("UPDATE Time SET LastVisit = @value", JobTests.MinutesAgo(minutes));
+        game.Sql("UPDATE Time SET LastVisit = @value", Game.MinutesAgo(minutes));
         PlayerPrefs.SetInt("offlineEarnLvl", level);
         game.Start();
         Assert.Equal(button != null, game.GM.OfflineEarningpanel.activeSelf);
@@ -138,7 +138,7 @@ public class RuleTests : IDisposable
         GameScene.Touch(1, 1);
         Assert.False(game.Shot.gameIsRunning);
 
-        game.Sql("UPDATE Time SET LastVisit = @value", JobTests.MinutesAgo(120));
+        game.Sql("UPDATE Time SET LastVisit = @value", Game.MinutesAgo(120));
         PlayerPrefs.SetInt("offlineEarnLvl", 2);
         game.Start();
         GameScene.Touch(1, 1);

@@ -30,8 +30,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Live<Component>().OfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
