@@ -116,6 +116,7 @@ public class GameManager : MonoBehaviour
                 // level, and UpdateUpgradePanel needs rows up to 18.
                 Lengthdb.Add(newDistance.lvl, newDistance);
             }
+            rdr.Close();
      
 
         }
@@ -134,6 +135,7 @@ public class GameManager : MonoBehaviour
             {
                 money.amount = rdr.GetInt32(0);
             }
+            rdr.Close();
         }
         con_db.Close();
     }
@@ -175,6 +177,7 @@ public class GameManager : MonoBehaviour
                 // lookup throws KeyNotFoundException.
                 Strengthdb.Add(newStrength.lvl, newStrength);
             }
+            rdr.Close();
         }
         con_db.Close();
     }
@@ -216,6 +219,7 @@ public class GameManager : MonoBehaviour
                 // in TimeMethod.
                 timevizit = rdr.GetString(0);
             }
+            rdr.Close();
             
         }
         con_db.Close();
@@ -600,6 +604,8 @@ public class GameManager : MonoBehaviour
         // the coroutine has been started.
         StartCoroutine(ChangeMoneyafterOffline(qurrentmoney, end, 2));
         qurrentmoney = end;
+        SetMoneyToDB((int)qurrentmoney);
+        money.amount = (int)qurrentmoney;
     }
 
     IEnumerator ChangeMoney(float start, float end, float duration)
@@ -615,6 +621,7 @@ public class GameManager : MonoBehaviour
             yield return null;
 
         }
+        gameOverMoneyTxt.text = Convert.ToInt32(end).ToString() + " $";
     }
 
     IEnumerator ChangeMoneyafterOffline(float start, float end, float duration)
@@ -628,6 +635,7 @@ public class GameManager : MonoBehaviour
             yield return null;
 
         }
+        moneyTxt.text = Convert.ToInt32(end).ToString() + " $";
 
         if (checkVibrate())
         {

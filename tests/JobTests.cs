@@ -103,6 +103,7 @@ public class JobTests : IDisposable
         game.Press("offline-collect");
         Assert.False(game.GM.OfflineEarningpanel.activeSelf);
         Assert.Equal(156, game.GM.qurrentmoney);
+        Assert.Equal(156, game.Money);
     }
 
     [Fact]
