@@ -23,13 +23,11 @@ public class CameraController : MonoBehaviour
 
     void Update()
     {
-        var cameraPos = Vector3.zero;
         Vector3 desiredPosition = transform.position;
         Vector3 targetPos = target.position + offset;
         // Only y follows the target, moving 12.5% of the gap each frame; x and z stay fixed, so
         // the camera tracks the projectile vertically only.
-        cameraPos.y = Vector3.Lerp(transform.position, targetPos, smoothSpeed).y;
-        desiredPosition.y = cameraPos.y;
+        desiredPosition.y = Vector3.Lerp(transform.position, targetPos, smoothSpeed).y;
 
         transform.position = desiredPosition;
     }
