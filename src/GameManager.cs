@@ -334,7 +334,7 @@ public class GameManager : MonoBehaviour
             vibrateBtn.GetComponent<Image>().sprite = vibrateImageNo;
         }
 
-        cr = (CameraController)cameraGameObj.GetComponent(typeof(CameraController));
+        cr = cameraGameObj.GetComponent<CameraController>();
 
 
 
@@ -354,8 +354,7 @@ public class GameManager : MonoBehaviour
 
                 if (!File.Exists(path))
                 {
-                    string load1 = "jar:file://" + Application.dataPath + "!/" + "assets" + "/" + "db.db";
-                    WWW loadDbtoAndroid = new WWW(load1);
+                    WWW loadDbtoAndroid = new WWW("jar:file://" + Application.dataPath + "!/" + "assets" + "/" + "db.db");
                     // Blocks the main thread until the packaged file has been read.
                     while (!loadDbtoAndroid.isDone) { }
                     File.WriteAllBytes(path, loadDbtoAndroid.bytes);
