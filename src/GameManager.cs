@@ -614,8 +614,8 @@ public class GameManager : MonoBehaviour
         {
             // Counts from start to end over duration seconds, rounding each shown frame to a whole
             // number.
-            float speed = Mathf.Lerp(Convert.ToInt32(start), Convert.ToInt32(end), elapsed / duration);
-            gameOverMoneyTxt.text = Mathf.Round(speed).ToString() + " $";
+            float shownMoney = Mathf.Lerp(Convert.ToInt32(start), Convert.ToInt32(end), elapsed / duration);
+            gameOverMoneyTxt.text = Mathf.Round(shownMoney).ToString() + " $";
             elapsed += Time.deltaTime;
             yield return null;
 
@@ -628,8 +628,8 @@ public class GameManager : MonoBehaviour
         float elapsed = 0;
         while (elapsed < duration)
         {
-            float speed = Mathf.Lerp(Convert.ToInt32(start), Convert.ToInt32(end), elapsed / duration);
-            moneyTxt.text = Mathf.Round(speed).ToString() + " $";
+            float shownMoney = Mathf.Lerp(Convert.ToInt32(start), Convert.ToInt32(end), elapsed / duration);
+            moneyTxt.text = Mathf.Round(shownMoney).ToString() + " $";
             elapsed += Time.deltaTime;
             yield return null;
 
