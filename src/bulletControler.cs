@@ -50,7 +50,7 @@ public class bulletControler : MonoBehaviour
     public GameObject gameOverpanel;
     public GameObject OfflineEarningpanel;
     
-    GameObject tstGameOject;
+    GameObject canvasObject;
     private Text pointTextPrefab;
     private Text killedBirdCountTxt;
     public Text moneyTxt;
@@ -69,7 +69,7 @@ public class bulletControler : MonoBehaviour
         pointTextController.Initialize();
         bulletRb = GetComponent<Rigidbody2D>();
         transform.position = new Vector3(0, 1.53f, 2);
-        tstGameOject = GameObject.Find("Canvas");
+        canvasObject = GameObject.Find("Canvas");
         killedBirdCountTxt = GameObject.Find("killedBirdCountTxt").GetComponent<Text>();
         strengthCountBtn = GameObject.Find("BtnStrength").GetComponent<Button>();
         
